@@ -106,7 +106,8 @@ namespace RevisaKardex.Tests
             Alumno("A001");
             K("A001", "M01", "2015-2016", "S1", 1, 0, "1", "R", "5");
             int ee = K("A001", "M01", "2015-2016", "S1", 2, 0, "3", "R", "5");
-            int regu = K("A001", "M01", "2015-2016", "S1", 4, 2, "2", "R", "5");
+            K("A001", "M01", "2015-2016", "S1", 4, 1, "1", "R", "5");
+            int regu = K("A001", "M01", "2015-2016", "S1", 4, 2, "1", "R", "5");
             int s2 = K("A001", "M01", "2015-2016", "S2", 1, 0, "1", "A", "8");
             int m02 = K("A001", "M02", "2016-2017", "S1", 1, 0, "2");
             FormRevisarPorBloques forma = Mostrar(new FormRevisarPorBloques(Cadena));
@@ -114,7 +115,7 @@ namespace RevisaKardex.Tests
             Control<Button>(forma, "buttonInicia").PerformClick();
             Completa(forma);
 
-            Assert.Equal(new[] { "1", "1", "3", "1" }, new[] { Oportunidad(ee), Oportunidad(regu), Oportunidad(s2), Oportunidad(m02) });
+            Assert.Equal(new[] { "1", "2", "4", "1" }, new[] { Oportunidad(ee), Oportunidad(regu), Oportunidad(s2), Oportunidad(m02) });
         }
     }
 }
