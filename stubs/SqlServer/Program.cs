@@ -123,7 +123,6 @@ namespace SqlServer
                                 Enviar(red, Ejecutar(db, Encoding.Unicode.GetString(datos, SaltaEncabezados(datos), datos.Length - SaltaEncabezados(datos)), new Dictionary<string, string>()));
                                 break;
                             case 0x03: Enviar(red, EjecutarRpc(db, datos)); break;
-                            case 0x06: Enviar(red, TokenDone(0xFD, 0x0020, 0)); break;
                             default: return;
                         }
                     }
@@ -290,7 +289,7 @@ namespace SqlServer
                 string nombre = Encoding.Unicode.GetString(datos, pos, largo * 2); pos += largo * 2;
                 pos++; // status flags
                 byte tipo = datos[pos++];
-                if (tipo != 0xE7 && tipo != 0xEF)
+                if (tipo != 0xE7)
                     return Error("Tipo de parámetro no soportado por el sustituto: 0x" + tipo.ToString("X2"));
                 ushort tam_max = BitConverter.ToUInt16(datos, pos); pos += 2;
                 pos += 5; // collation
@@ -337,7 +336,7 @@ namespace SqlServer
                 {
                     cmd.CommandText = Traducir(sql);
                     foreach (KeyValuePair<string, string> p in parametros)
-                        if (cmd.CommandText.Contains(p.Key)) cmd.Parameters.AddWithValue(p.Key, (object)p.Value ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue(p.Key, (object)p.Value ?? DBNull.Value);
                     using (SqliteDataReader lector = cmd.ExecuteReader())
                     {
                         do
