@@ -340,11 +340,11 @@ namespace RevisaKardex
         {
             if (buttonInicia.Text == "Iniciar")
             {
-                // This query does not fold E, M and D into P as cargaGeneraciones does, so the "P"
-                // grade row will only match clave_grado values that are exactly "P".
+                // Like cargaGeneraciones, this query folds E, M and D into P, so the "P" grade row
+                // takes every postgraduate student.
                 string txt_consulta =   " SELECT     clave_carrera, CONVERT(varchar, generacion) AS generacion, clave_grado, clave_unica, clave_plan_estudios, Clave_area_especializacion "
                                       + " FROM       dbo.AlumnosCarreras "
-                                      + " WHERE      (CONVERT(varchar, generacion) LIKE @generacion) AND (clave_carrera LIKE @clave_carrera) AND (clave_grado LIKE @clave_grado) ";
+                                      + " WHERE      (CONVERT(varchar, generacion) LIKE @generacion) AND (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE @clave_grado) ";
 
                 ALUMNOS.Rows.Clear();
                 consultaDatos(ref ALUMNOS, txt_consulta,

@@ -61,6 +61,13 @@ namespace RevisaKardex.Tests
             Assert.Equal("1", Control<TextBox>(forma, "textBoxNumAlumnos").Text);
             Assert.Equal("100", Control<TextBox>(forma, "textBoxPorcentaje").Text);
             Assert.Equal("Calcular Otro", Control<Button>(forma, "buttonCancelar").Text);
+
+            // Posgrado takes the grades E, M and D.
+            Control<Button>(forma, "buttonCancelar").PerformClick();
+            Control<ComboBox>(forma, "comboBoxCarreras").SelectedIndex = 2;
+            Control<Button>(forma, "buttonInicia").PerformClick();
+            Completa(forma);
+            Assert.Equal(new[] { "2", "1" }, new[] { Oportunidad(a003), Oportunidad(b001) });
         }
 
         [Fact]
