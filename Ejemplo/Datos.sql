@@ -1,5 +1,5 @@
--- Datos de muestra para src/Esquema.sql. A001 tiene errores en su kardex, A002 lo tiene
--- correcto y A003, de otra generación, tiene un número de oportunidad equivocado.
+-- Sample data for src/Esquema.sql. A001's kardex has errors, A002's is correct and A003, of
+-- another generation, has a wrong attempt number.
 INSERT INTO dbo.Carreras (clave_carrera, nombrecorto, nombre, clave_grado) VALUES ('101', 'LAE', 'LICENCIATURA EN ADMINISTRACION', 'L');
 INSERT INTO dbo.Carreras (clave_carrera, nombrecorto, nombre, clave_grado) VALUES ('501', 'MAE', 'MAESTRIA EN ADMINISTRACION', 'M');
 
@@ -19,8 +19,8 @@ INSERT INTO dbo.AlumnosCarreras (clave_unica, clave_carrera, clave_plan_estudios
 INSERT INTO dbo.AlumnosCarreras (clave_unica, clave_carrera, clave_plan_estudios, Clave_Area_Especializacion, clave_grado, generacion) VALUES ('A002', '101', '2010', '0', 'L', 2015);
 INSERT INTO dbo.AlumnosCarreras (clave_unica, clave_carrera, clave_plan_estudios, Clave_Area_Especializacion, clave_grado, generacion) VALUES ('A003', '101', '2010', '0', 'L', 2016);
 
--- A001: M01 reprobada con estatus A y recursada con oportunidad 1 (debe ser 2); M02 con
--- regularización número 2 (debe ser 1); M03 repetida; M04 con calificación fuera de formato.
+-- A001: M01 failed with status A and retaken as attempt 1 (should be 2); M02 make-up numbered
+-- 2 (should be 1); M03 repeated; M04 with a grade out of format.
 INSERT INTO dbo.Kardex VALUES (1, 'A001', '101', '2010', 'M01', '2015-2016', 'S1', 1, 0, '1', 'A', '5');
 INSERT INTO dbo.Kardex VALUES (2, 'A001', '101', '2010', 'M01', '2015-2016', 'S2', 1, 0, '1', 'A', '8');
 INSERT INTO dbo.Kardex VALUES (3, 'A001', '101', '2010', 'M02', '2015-2016', 'S1', 1, 0, '1', 'R', '4');
@@ -28,9 +28,9 @@ INSERT INTO dbo.Kardex VALUES (4, 'A001', '101', '2010', 'M02', '2015-2016', 'S1
 INSERT INTO dbo.Kardex VALUES (5, 'A001', '101', '2010', 'M03', '2015-2016', 'S1', 1, 0, '1', 'A', '9');
 INSERT INTO dbo.Kardex VALUES (6, 'A001', '101', '2010', 'M03', '2015-2016', 'S1', 1, 0, '1', 'A', '9');
 INSERT INTO dbo.Kardex VALUES (7, 'A001', '101', '2010', 'M04', '2015-2016', 'S2', 1, 0, '1', 'R', 'XX');
--- A002: kardex correcto.
+-- A002: correct kardex.
 INSERT INTO dbo.Kardex VALUES (8, 'A002', '101', '2010', 'M01', '2015-2016', 'S1', 1, 0, '1', 'A', '9');
 INSERT INTO dbo.Kardex VALUES (9, 'A002', '101', '2010', 'M02', '2015-2016', 'S1', 1, 0, '1', 'R', 'NP');
 INSERT INTO dbo.Kardex VALUES (10, 'A002', '101', '2010', 'M03', '2015-2016', 'S2', 1, 0, '1', 'A', 'AC');
--- A003: primera vez en M01 registrada como oportunidad 2.
+-- A003: first sitting of M01 recorded as attempt 2.
 INSERT INTO dbo.Kardex VALUES (11, 'A003', '101', '2010', 'M01', '2016-2017', 'S1', 1, 0, '2', 'A', '8');

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace RevisaKardex
 {
     /// <summary>
-    /// Hace la parte del programa que usa la biblioteca. Con sólo la cadena de conexión abre
-    /// FormRevisarPorBloques; con la cadena y las claves del alumno abre FormRevisaKardex y, al
-    /// cerrarse, escribe CERRADO y NECESARIO_ACTUALIZAR en la consola.
+    /// Does the part of the program that uses the library. Given only the connection string it
+    /// opens FormRevisarPorBloques; given the string and the student's keys it opens
+    /// FormRevisaKardex and, once it closes, prints CERRADO and NECESARIO_ACTUALIZAR.
     /// </summary>
     static class Program
     {

@@ -5,7 +5,7 @@ using System.Windows.Forms.VisualStyles;
 namespace RevisaKardex
 {
     /// <summary>
-    /// Columna de botones cuyas celdas se pueden deshabilitar (botón CORREGIR del kardex).
+    /// A button column whose cells can be disabled (the kardex grid's CORREGIR button).
     /// </summary>
     public class DataGridViewDisableButtonColumn : DataGridViewButtonColumn
     {
@@ -16,7 +16,7 @@ namespace RevisaKardex
     }
 
     /// <summary>
-    /// Celda de botón que, con Enabled en false, se dibuja gris como botón deshabilitado.
+    /// A button cell that, while Enabled is false, is drawn greyed as a disabled button.
     /// </summary>
     public class DataGridViewDisableButtonCell : DataGridViewButtonCell
     {
@@ -28,7 +28,7 @@ namespace RevisaKardex
             set { enabledValue = value; }
         }
 
-        // Los renglones del grid reciben sus celdas como copias de la plantilla.
+        // Grid rows get their cells as clones of the template, so Enabled must be copied.
         public override object Clone()
         {
             DataGridViewDisableButtonCell celda = (DataGridViewDisableButtonCell)base.Clone();

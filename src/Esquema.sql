@@ -1,5 +1,5 @@
--- Tablas de la base escolar que leen FormRevisaKardex y FormRevisarPorBloques, con las columnas
--- que nombran sus consultas.
+-- Tables of the school database that FormRevisaKardex and FormRevisarPorBloques read, with the
+-- columns that their queries name.
 CREATE TABLE dbo.Carreras (
     clave_carrera varchar(10) NOT NULL PRIMARY KEY,
     nombrecorto varchar(20) NULL,
