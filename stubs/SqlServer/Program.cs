@@ -120,7 +120,8 @@ namespace SqlServer
                             case 0x12: Enviar(red, RespuestaPrelogin()); break;
                             case 0x10: Enviar(red, RespuestaLogin()); break;
                             case 0x01:
-                                Enviar(red, Ejecutar(db, Encoding.Unicode.GetString(datos, SaltaEncabezados(datos), datos.Length - SaltaEncabezados(datos)), new Dictionary<string, string>()));
+                                int ini = SaltaEncabezados(datos);
+                                Enviar(red, Ejecutar(db, Encoding.Unicode.GetString(datos, ini, datos.Length - ini), new Dictionary<string, string>()));
                                 break;
                             case 0x03: Enviar(red, EjecutarRpc(db, datos)); break;
                             default: return;
@@ -229,8 +230,7 @@ namespace SqlServer
             s.WriteByte(0xAD);
             Token(s, ack.ToArray());
 
-            byte[] done = TokenDone(0xFD, 0, 0);
-            s.Write(done, 0, done.Length);
+            EscribeDone(s, 0, 0);
             return s.ToArray();
         }
 
@@ -349,11 +349,9 @@ namespace SqlServer
                                 EscribeFila(s, lector);
                                 filas++;
                             }
-                            byte[] parcial = TokenDone(0xFD, 0x0011, filas);
-                            s.Write(parcial, 0, parcial.Length);
+                            EscribeDone(s, 0x0011, filas);
                         } while (lector.NextResult());
-                        byte[] done = TokenDone(0xFD, (ushort)(lector.RecordsAffected >= 0 ? 0x0010 : 0), Math.Max(lector.RecordsAffected, 0));
-                        s.Write(done, 0, done.Length);
+                        EscribeDone(s, (ushort)(lector.RecordsAffected >= 0 ? 0x0010 : 0), Math.Max(lector.RecordsAffected, 0));
                     }
                 }
             }
@@ -395,13 +393,12 @@ namespace SqlServer
             }
         }
 
-        private static byte[] TokenDone(byte token, ushort estado, long filas)
+        private static void EscribeDone(MemoryStream s, ushort estado, long filas)
         {
-            byte[] r = new byte[13];
-            r[0] = token;
-            BitConverter.GetBytes(estado).CopyTo(r, 1);
-            BitConverter.GetBytes(filas).CopyTo(r, 5);
-            return r;
+            s.WriteByte(0xFD);
+            s.Write(BitConverter.GetBytes(estado), 0, 2);
+            s.Write(new byte[2], 0, 2); // current command
+            s.Write(BitConverter.GetBytes(filas), 0, 8);
         }
 
         /// <summary>
@@ -424,8 +421,7 @@ namespace SqlServer
             MemoryStream s = new MemoryStream();
             s.WriteByte(0xAA);
             Token(s, cuerpo.ToArray());
-            byte[] done = TokenDone(0xFD, 0x0002, 0);
-            s.Write(done, 0, done.Length);
+            EscribeDone(s, 0x0002, 0);
             return s.ToArray();
         }
     }
