@@ -203,11 +203,11 @@ namespace RevisaKardex
             // 1-3 get an 'N' in front of the month, and the 'N..' replacements turn that into '0'.
             // For example, type 1 with month 11 gives 'N11' and then '0', while type 4 with month
             // 11 stays '11'. 'N10'-'N12' are replaced before 'N1' because otherwise 'N11' would
-            // become '01'.
+            // become '01'. The result is cast to int so that months sort as numbers (8 before 10).
             string txt_consulta_kardex = " SELECT                TOP (100) PERCENT dbo.Kardex.id, dbo.Kardex.clave_materia, dbo.Kardex.clave_ciclo_escolar, dbo.Kardex.periodo, "+
- "                       REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(CONVERT(VARCHAR, "+
+ "                       CAST(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(CONVERT(VARCHAR, "+
  "                       dbo.Kardex.clave_tipo_examen), '1', 'N'), '2', 'N'), '3', 'N'), '4', ''), '5', ''), '8', '') + CONVERT(varchar, dbo.Kardex.mesregularizacion), 'N10', '0'), 'N11', '0'), 'N12', '0'), "+
- "                        'N0', '0'), 'N1', '0'), 'N2', '0'), 'N3', '0'), 'N4', '0'), 'N5', '0'), 'N6', '0'), 'N7', '0'), 'N8', '0'), 'N9', '0') AS mes, dbo.Materias.clave_habitat, "+ 
+ "                        'N0', '0'), 'N1', '0'), 'N2', '0'), 'N3', '0'), 'N4', '0'), 'N5', '0'), 'N6', '0'), 'N7', '0'), 'N8', '0'), 'N9', '0') AS int) AS mes, dbo.Materias.clave_habitat, "+ 
  "                        dbo.Materias.nombre AS nombre_materia, LTRIM(RTRIM(dbo.Kardex.clave_tipo_examen)) AS clave_tipo_examen, LTRIM(RTRIM(dbo.Kardex.numero_oportunidad)) "+
  "                        AS numero_oportunidad, LTRIM(RTRIM(dbo.Kardex.estado_materia)) AS estado_materia, REPLACE(UPPER(LTRIM(RTRIM(dbo.Kardex.calificacion))), 'AC', '10.0') "+
  "                        AS calificacion "+

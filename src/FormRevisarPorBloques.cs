@@ -110,7 +110,7 @@ namespace RevisaKardex
                       
             txt_consulta = " SELECT     TOP (100) PERCENT CONVERT(VARCHAR, generacion) AS generacion, CONVERT(VARCHAR, generacion) AS descripcion "
                          + " FROM         dbo.AlumnosCarreras "
-                         + " WHERE     (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE @clave_grado) "
+                         + " WHERE     (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE REPLACE(REPLACE(REPLACE(@clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P')) "
                          + " GROUP BY CONVERT(VARCHAR, generacion) " 
                          + " ORDER BY CONVERT(VARCHAR, generacion) DESC "; 
 
@@ -155,11 +155,12 @@ namespace RevisaKardex
             // The nested REPLACE calls build the "mes" column. Exam types 1, 2 and 3 become "N"
             // plus the regularisation month, and any "N" plus a number from 0 to 12 then collapses
             // to "0". Types 4, 5 and 8 keep the bare month. For example, type 2 with month 7 gives
-            // "N7", which becomes "0". Type 4 with month 7 gives "7".
+            // "N7", which becomes "0". Type 4 with month 7 gives "7". The result is cast to int so
+            // that months sort as numbers (8 before 10).
             string txt_consulta = " SELECT                TOP (100) PERCENT dbo.Kardex.id, dbo.Kardex.clave_materia, dbo.Kardex.clave_ciclo_escolar, dbo.Kardex.periodo,  "
-                                                                        +" REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(CONVERT(VARCHAR,  "
+                                                                        +" CAST(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(CONVERT(VARCHAR,  "
                                                                         +" dbo.Kardex.clave_tipo_examen), '1', 'N'), '2', 'N'), '3', 'N'), '4', ''), '5', ''), '8', '') + CONVERT(varchar, dbo.Kardex.mesregularizacion), 'N10', '0'), 'N11', '0'), 'N12', '0'), "
-                                                                        +" 'N0', '0'), 'N1', '0'), 'N2', '0'), 'N3', '0'), 'N4', '0'), 'N5', '0'), 'N6', '0'), 'N7', '0'), 'N8', '0'), 'N9', '0') AS mes, dbo.Materias.clave_habitat, "
+                                                                        +" 'N0', '0'), 'N1', '0'), 'N2', '0'), 'N3', '0'), 'N4', '0'), 'N5', '0'), 'N6', '0'), 'N7', '0'), 'N8', '0'), 'N9', '0') AS int) AS mes, dbo.Materias.clave_habitat, "
                                                                         +" dbo.Materias.nombre AS nombre_materia, LTRIM(RTRIM(dbo.Kardex.clave_tipo_examen)) AS clave_tipo_examen, LTRIM(RTRIM(dbo.Kardex.numero_oportunidad)) "
                                                                         +" AS numero_oportunidad, LTRIM(RTRIM(dbo.Kardex.estado_materia)) AS estado_materia, REPLACE(UPPER(LTRIM(RTRIM(dbo.Kardex.calificacion))), 'AC', '10.0') "
                                                                         +" AS calificacion  "
@@ -340,11 +341,12 @@ namespace RevisaKardex
         {
             if (buttonInicia.Text == "Iniciar")
             {
-                // Like cargaGeneraciones, this query folds E, M and D into P, so the "P" grade row
-                // takes every postgraduate student.
+                // Like cargaGeneraciones, this query folds E, M and D into P on both sides, so the
+                // "P" grade row takes every postgraduate student and a single programme still
+                // matches its own grade.
                 string txt_consulta =   " SELECT     clave_carrera, CONVERT(varchar, generacion) AS generacion, clave_grado, clave_unica, clave_plan_estudios, Clave_area_especializacion "
                                       + " FROM       dbo.AlumnosCarreras "
-                                      + " WHERE      (CONVERT(varchar, generacion) LIKE @generacion) AND (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE @clave_grado) ";
+                                      + " WHERE      (CONVERT(varchar, generacion) LIKE @generacion) AND (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE REPLACE(REPLACE(REPLACE(@clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P')) ";
 
                 ALUMNOS.Rows.Clear();
                 consultaDatos(ref ALUMNOS, txt_consulta,
@@ -470,9 +472,8 @@ namespace RevisaKardex
             {
                 textBoxPorcentaje.Text = (Math.Round(((decimal)(IND_ALU + 1) / (decimal)ALUMNOS.Rows.Count), 2) * 100).ToString().Split('.')[0];
                               
-                // Students done since the last start or resume. It is zero right after starting,
-                // which avoids dividing by zero in the estimate.
-                int difAlum = IND_ALU - IND_INI_RELOJ;
+                // Students done since the last start or resume, counting the one just done.
+                int difAlum = IND_ALU + 1 - IND_INI_RELOJ;
                 if (difAlum > 0)
                 {
                     int restante = ALUMNOS.Rows.Count - 1 - IND_ALU;

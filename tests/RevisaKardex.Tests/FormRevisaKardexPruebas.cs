@@ -128,6 +128,9 @@ namespace RevisaKardex.Tests
             K("A001", "M01", "2015-2016", "S2", 1, 0, "2", "A", "8");
             K("A001", "M02", "2015-2016", "S1", 1, 0, "1", "R", "5");
             K("A001", "M02", "2015-2016", "S2", 2, 0, "1", "A", "8");
+            // Months sort as numbers: August's make-up is the first, October's the second.
+            K("A001", "M03", "2015-2016", "S1", 4, 10, "2", "A", "7");
+            K("A001", "M03", "2015-2016", "S1", 4, 8, "1", "R", "5");
 
             var renglones = Renglones(AbreKardex("A001"));
 

@@ -38,6 +38,8 @@ namespace RevisaKardex.Tests
             // Posgrado folds the grades E, M and D into P.
             carreras.SelectedIndex = 2;
             Assert.Equal(new[] { "Todas", "2017" }, Elementos(generaciones));
+            carreras.SelectedIndex = 4;
+            Assert.Equal(new[] { "Todas", "2017" }, Elementos(generaciones));
         }
 
         [Fact]
@@ -68,6 +70,14 @@ namespace RevisaKardex.Tests
             Control<Button>(forma, "buttonInicia").PerformClick();
             Completa(forma);
             Assert.Equal(new[] { "2", "1" }, new[] { Oportunidad(a003), Oportunidad(b001) });
+
+            // A master's programme of its own.
+            Ejecuta("UPDATE Kardex SET numero_oportunidad = '2' WHERE id = " + b001);
+            Control<Button>(forma, "buttonCancelar").PerformClick();
+            Control<ComboBox>(forma, "comboBoxCarreras").SelectedIndex = 4;
+            Control<Button>(forma, "buttonInicia").PerformClick();
+            Completa(forma);
+            Assert.Equal("1", Oportunidad(b001));
         }
 
         [Fact]
@@ -117,12 +127,14 @@ namespace RevisaKardex.Tests
             int regu = K("A001", "M01", "2015-2016", "S1", 4, 2, "1", "R", "5");
             int s2 = K("A001", "M01", "2015-2016", "S2", 1, 0, "1", "A", "8");
             int m02 = K("A001", "M02", "2016-2017", "S1", 1, 0, "2");
+            int octubre = K("A001", "M03", "2015-2016", "S1", 4, 10, "2", "A", "7");
+            int agosto = K("A001", "M03", "2015-2016", "S1", 4, 8, "1", "R", "5");
             FormRevisarPorBloques forma = Mostrar(new FormRevisarPorBloques(Cadena));
 
             Control<Button>(forma, "buttonInicia").PerformClick();
             Completa(forma);
 
-            Assert.Equal(new[] { "1", "2", "4", "1" }, new[] { Oportunidad(ee), Oportunidad(regu), Oportunidad(s2), Oportunidad(m02) });
+            Assert.Equal(new[] { "1", "2", "4", "1", "1", "2" }, new[] { Oportunidad(ee), Oportunidad(regu), Oportunidad(s2), Oportunidad(m02), Oportunidad(agosto), Oportunidad(octubre) });
         }
     }
 }
