@@ -56,12 +56,12 @@ namespace RevisaKardex
         {
             // The ORDER BY maps grade keys L, E, M and D to 1 to 4, so programmes are listed by
             // level rather than alphabetically.
-            string btxt_consulta = " SELECT     TOP (100) PERCENT clave_carrera, RTRIM(LTRIM(nombrecorto)) + ' - ' AS nombrecorto, RTRIM(LTRIM(nombre))AS nombre, clave_grado "
+            string txt_consulta = " SELECT     TOP (100) PERCENT clave_carrera, RTRIM(LTRIM(nombrecorto)) + ' - ' AS nombrecorto, RTRIM(LTRIM(nombre))AS nombre, clave_grado "
                                  + " FROM       dbo.Carreras  "
                                  + " WHERE      (clave_carrera <> '888' AND clave_carrera <> '900' AND clave_carrera <> '999') "
                                  + " ORDER BY   REPLACE(REPLACE(REPLACE(REPLACE(clave_grado, 'L', '1'), 'E', '2'), 'M', '3'), 'D', '4'), RTRIM(LTRIM(nombrecorto)) + ' - ' ";
 
-            consultaDatos(ref CARRERAS, btxt_consulta);
+            consultaDatos(ref CARRERAS, txt_consulta);
 
             // Three synthetic rows are added at indexes 0 to 2 with clave_carrera "%", so the LIKE
             // filters match every programme. Combo box indexes line up with CARRERAS rows, and the
@@ -203,8 +203,8 @@ namespace RevisaKardex
             string ciclo_escolar_periodo_mes = "";
             string num_oport_correcto = "";
 
-            int decremento1 = 1;
-            int decremento2 = 1;
+            int num_oportuni_esp_crit = 1;
+            int num_oportuni_esp_regu = 1;
 
             // Rows arrive sorted by subject, then cycle and period, then the derived "mes" key,
             // then exam type and attempt number; the counters below depend on that order, since
@@ -216,11 +216,11 @@ namespace RevisaKardex
                 // subject is expected to be attempt 1.
                 if (kardex.Rows[i]["clave_materia"].ToString() != clave_materia_cursada)
                 {
-                    decremento1 = 1;
-                    decremento2 = 1;
+                    num_oportuni_esp_crit = 1;
+                    num_oportuni_esp_regu = 1;
 
                     clave_materia_cursada = kardex.Rows[i]["clave_materia"].ToString();
-                    ciclo_escolar_periodo_mes = kardex.Rows[i]["clave_ciclo_escolar"].ToString() + kardex.Rows[i]["periodo"].ToString() + kardex.Rows[i]["mes"].ToString(); ;
+                    ciclo_escolar_periodo_mes = kardex.Rows[i]["clave_ciclo_escolar"].ToString() + kardex.Rows[i]["periodo"].ToString() + kardex.Rows[i]["mes"].ToString();
                     
                 }
                 else
@@ -230,30 +230,31 @@ namespace RevisaKardex
                     // combination all get the same expected number.
                     if (kardex.Rows[i]["clave_ciclo_escolar"].ToString() + kardex.Rows[i]["periodo"].ToString() + kardex.Rows[i]["mes"].ToString() != ciclo_escolar_periodo_mes)
                     {
-                        decremento1++;
-                        ciclo_escolar_periodo_mes = kardex.Rows[i]["clave_ciclo_escolar"].ToString() + kardex.Rows[i]["periodo"].ToString() + kardex.Rows[i]["mes"].ToString(); ;
+                        num_oportuni_esp_crit++;
+                        ciclo_escolar_periodo_mes = kardex.Rows[i]["clave_ciclo_escolar"].ToString() + kardex.Rows[i]["periodo"].ToString() + kardex.Rows[i]["mes"].ToString();
                     }
                 }
 
                 num_oport_correcto = "";
 
-                // Types 1, 2 and 3 take their expected number from decremento1, which counts
-                // distinct sittings. Type 4 uses decremento2, which goes up by one for every type
-                // 4 row, whether or not it needed a correction. Other types are never corrected.
+                // Types 1, 2 and 3 take their expected number from num_oportuni_esp_crit, which
+                // counts distinct sittings. Type 4 uses num_oportuni_esp_regu, which goes up by one
+                // for every type 4 row, whether or not it needed a correction. Other types are never
+                // corrected.
                 if (kardex.Rows[i]["clave_tipo_examen"].ToString() == "1" || kardex.Rows[i]["clave_tipo_examen"].ToString() == "2" || kardex.Rows[i]["clave_tipo_examen"].ToString() == "3")
                 {
-                    if (kardex.Rows[i]["numero_oportunidad"].ToString() != decremento1.ToString())
-                        num_oport_correcto = decremento1.ToString();
+                    if (kardex.Rows[i]["numero_oportunidad"].ToString() != num_oportuni_esp_crit.ToString())
+                        num_oport_correcto = num_oportuni_esp_crit.ToString();
                 }
                 else
                 {
                     if (kardex.Rows[i]["clave_tipo_examen"].ToString() == "4")
                     {
-                        if (kardex.Rows[i]["numero_oportunidad"].ToString() != decremento2.ToString())
-                            num_oport_correcto = decremento2.ToString();
+                        if (kardex.Rows[i]["numero_oportunidad"].ToString() != num_oportuni_esp_regu.ToString())
+                            num_oport_correcto = num_oportuni_esp_regu.ToString();
                         // Incremented after the comparison, so the first type 4 row of a subject
                         // expects 1, the second 2, and so on.
-                        decremento2++;
+                        num_oportuni_esp_regu++;
                     }
                 }
 
@@ -277,7 +278,7 @@ namespace RevisaKardex
 
             // The UPDATE matches on key columns, not on Kardex.id. Every row sharing the subject,
             // cycle, period and exam type (and month, for other types) gets the same number.
-            string btxt_consulta = " UPDATE Kardex "
+            string txt_consulta = " UPDATE Kardex "
                                  + " SET numero_oportunidad = @num_oportunidad"
                                  + " WHERE clave_unica = @clave_unica AND clave_materia = @clave_materia AND clave_ciclo_escolar = @clave_ciclo_escolar AND periodo = @periodo AND clave_tipo_examen = @clave_tipo_examen" + agregado + "; ";
 
@@ -285,7 +286,7 @@ namespace RevisaKardex
             {
                 // Goes through SqlDataAdapter.Fill, which runs the UPDATE even though it returns
                 // no rows. Any SQL error is swallowed and reported only through the return value.
-                consultaDatos(ref temp, btxt_consulta,
+                consultaDatos(ref temp, txt_consulta,
                               new SqlParameter("@num_oportunidad", num_oportunidad),
                               new SqlParameter("@clave_unica", clave_unica),
                               new SqlParameter("@clave_materia", clave_materia),
@@ -470,7 +471,7 @@ namespace RevisaKardex
             // example, 8 of 40 students done gives round(0.20, 2) × 100 = "20".
             if (IND_ALU % 7 == 0)
             {
-                textBoxPorcentaje.Text = (Math.Round(((decimal)(IND_ALU + 1) / (decimal)ALUMNOS.Rows.Count), 2) * 100).ToString().Split('.')[0];
+                textBoxPorcentaje.Text = (Math.Round(((decimal)(IND_ALU + 1) / ALUMNOS.Rows.Count), 2) * 100).ToString().Split('.')[0];
                               
                 // Students done since the last start or resume, counting the one just done.
                 int difAlum = IND_ALU + 1 - IND_INI_RELOJ;
