@@ -41,7 +41,7 @@ namespace RevisaKardex
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle10 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle11 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormRevisaKardex));
-            this.buttonCambiatTodas = new System.Windows.Forms.Button();
+            this.buttonCambiarTodas = new System.Windows.Forms.Button();
             this.dataGridViewErrores = new System.Windows.Forms.DataGridView();
             this.clave_habitat = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.nombre = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -62,28 +62,28 @@ namespace RevisaKardex
             this.labelTitulo = new System.Windows.Forms.Label();
             this.pictureBoxEspera = new System.Windows.Forms.PictureBox();
             this.timerInicia = new System.Windows.Forms.Timer(this.components);
-            this.timerAtuocerrado = new System.Windows.Forms.Timer(this.components);
+            this.timerAutocerrado = new System.Windows.Forms.Timer(this.components);
             this.labelTodoBien = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrores)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxEspera)).BeginInit();
             this.SuspendLayout();
             // 
-            // buttonCambiatTodas
+            // buttonCambiarTodas
             // 
-            this.buttonCambiatTodas.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(233)))), ((int)(((byte)(240)))));
-            this.buttonCambiatTodas.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.buttonCambiatTodas.ForeColor = System.Drawing.Color.OrangeRed;
-            this.buttonCambiatTodas.Location = new System.Drawing.Point(704, 77);
-            this.buttonCambiatTodas.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.buttonCambiatTodas.Name = "buttonCambiatTodas";
-            this.buttonCambiatTodas.Size = new System.Drawing.Size(78, 40);
-            this.buttonCambiatTodas.TabIndex = 1;
-            this.buttonCambiatTodas.TabStop = false;
-            this.buttonCambiatTodas.Text = "CORREGUIR TODOS";
-            this.buttonCambiatTodas.UseVisualStyleBackColor = false;
-            this.buttonCambiatTodas.Visible = false;
-            this.buttonCambiatTodas.Click += new System.EventHandler(this.buttonCambiatTodas_Click);
-            this.buttonCambiatTodas.Enter += new System.EventHandler(this.buttonCambiatTodas_Enter);
+            this.buttonCambiarTodas.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(233)))), ((int)(((byte)(240)))));
+            this.buttonCambiarTodas.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.buttonCambiarTodas.ForeColor = System.Drawing.Color.OrangeRed;
+            this.buttonCambiarTodas.Location = new System.Drawing.Point(704, 77);
+            this.buttonCambiarTodas.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.buttonCambiarTodas.Name = "buttonCambiarTodas";
+            this.buttonCambiarTodas.Size = new System.Drawing.Size(78, 40);
+            this.buttonCambiarTodas.TabIndex = 1;
+            this.buttonCambiarTodas.TabStop = false;
+            this.buttonCambiarTodas.Text = "CORREGUIR TODOS";
+            this.buttonCambiarTodas.UseVisualStyleBackColor = false;
+            this.buttonCambiarTodas.Visible = false;
+            this.buttonCambiarTodas.Click += new System.EventHandler(this.buttonCambiarTodas_Click);
+            this.buttonCambiarTodas.Enter += new System.EventHandler(this.buttonCambiarTodas_Enter);
             // 
             // dataGridViewErrores
             // 
@@ -303,10 +303,10 @@ namespace RevisaKardex
             this.timerInicia.Interval = 20;
             this.timerInicia.Tick += new System.EventHandler(this.timerInicia_Tick);
             // 
-            // timerAtuocerrado
+            // timerAutocerrado
             // 
-            this.timerAtuocerrado.Interval = 700;
-            this.timerAtuocerrado.Tick += new System.EventHandler(this.timerAtuocerrado_Tick);
+            this.timerAutocerrado.Interval = 700;
+            this.timerAutocerrado.Tick += new System.EventHandler(this.timerAutocerrado_Tick);
             // 
             // labelTodoBien
             // 
@@ -330,7 +330,7 @@ namespace RevisaKardex
             this.Controls.Add(this.labelTodoBien);
             this.Controls.Add(this.pictureBoxEspera);
             this.Controls.Add(this.labelTitulo);
-            this.Controls.Add(this.buttonCambiatTodas);
+            this.Controls.Add(this.buttonCambiarTodas);
             this.Controls.Add(this.dataGridViewErrores);
             this.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ForeColor = System.Drawing.Color.Black;
@@ -352,7 +352,7 @@ namespace RevisaKardex
 
         #endregion
 
-        private System.Windows.Forms.Button buttonCambiatTodas;
+        private System.Windows.Forms.Button buttonCambiarTodas;
         private System.Windows.Forms.DataGridView dataGridViewErrores;
         private DataGridViewDisableButtonColumn dataGridViewDisableButtonColumn1;
         private System.Windows.Forms.Label labelTitulo;
@@ -373,7 +373,7 @@ namespace RevisaKardex
         private System.Windows.Forms.DataGridViewTextBoxColumn mes;
         private System.Windows.Forms.PictureBox pictureBoxEspera;
         private System.Windows.Forms.Timer timerInicia;
-        private System.Windows.Forms.Timer timerAtuocerrado;
+        private System.Windows.Forms.Timer timerAutocerrado;
         private System.Windows.Forms.Label labelTodoBien;
     }
 }

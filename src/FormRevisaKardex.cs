@@ -41,12 +41,12 @@ namespace RevisaKardex
         public bool CERRADO = false;
         public bool NECESARIO_ACTUALIZAR = false;
 
-        public FormRevisaKardex(string cadena_conexion, string clave_unica, string clave_carrer, string clave_plan_estudios, string clave_area_especializacion, string ciclo_ini, string ciclo_fin)
+        public FormRevisaKardex(string cadena_conexion, string clave_unica, string clave_carrera, string clave_plan_estudios, string clave_area_especializacion, string ciclo_ini, string ciclo_fin)
         {
             InitializeComponent();
             CADENA_CONEXION = cadena_conexion;
             CLAVE_UNICA = clave_unica;
-            CLAVE_CARRERA = clave_carrer;
+            CLAVE_CARRERA = clave_carrera;
             CLAVE_PLAN_ESTUDIOS = clave_plan_estudios;
             CLAVE_AREA_ESPECIALIZACION = clave_area_especializacion;
             CICLO_INI = ciclo_ini;
@@ -74,13 +74,13 @@ namespace RevisaKardex
             if (dataGridViewErrores.Rows.Count == 0)
             {
                 labelTodoBien.Visible = true;
-                timerAtuocerrado.Start();
+                timerAutocerrado.Start();
             }
         }
 
-        private void timerAtuocerrado_Tick(object sender, EventArgs e)
+        private void timerAutocerrado_Tick(object sender, EventArgs e)
         {
-            timerAtuocerrado.Stop();
+            timerAutocerrado.Stop();
             this.Close();
         }
         
@@ -90,9 +90,9 @@ namespace RevisaKardex
         /// </summary>
         private void consultaDatos(ref DataTable consulta, string txt_consulta, params SqlParameter[] parametros)
         {
-            SqlDataAdapter cmd = new SqlDataAdapter(txt_consulta, CADENA_CONEXION);
-            cmd.SelectCommand.Parameters.AddRange(parametros);
-            cmd.Fill(consulta);
+            SqlDataAdapter adaptador = new SqlDataAdapter(txt_consulta, CADENA_CONEXION);
+            adaptador.SelectCommand.Parameters.AddRange(parametros);
+            adaptador.Fill(consulta);
         }
 
         private SqlParameter parametro(string nombre, string valor)
@@ -186,7 +186,7 @@ namespace RevisaKardex
             limpiaCasosNoUsadosEnGrid();
             // The bulk-correct button appears only when at least one row holds a suggested attempt
             // number.
-            if (MODIFICACIONES_PENDIENTES > 0) buttonCambiatTodas.Visible = true;
+            if (MODIFICACIONES_PENDIENTES > 0) buttonCambiarTodas.Visible = true;
         }
 
         private void limpiaCasosNoUsadosEnGrid()
@@ -328,14 +328,14 @@ namespace RevisaKardex
 
         private string obtenDescTipoError( TipoError error)
         {
-            switch ((int)error)
+            switch (error)
             {
-                case (int)TipoError.RegistroRepetido: return "Registro Repetido, ";
-                case (int)TipoError.FormatoCalificacion: return "Error Formato Calificación, ";
-                case (int)TipoError.EstatusMateria: return "Error Estatus Materia, ";
-                case (int)TipoError.ExcedeMaxRegus_xMat: return "Excede Núm. Regs. por Materia, ";
-                case (int)TipoError.ExcedeMaxRegus_xCarr: return "Excede Núm. Regs. en la Carrera";
-                case (int)TipoError.ExcedeMaxOportunidades_xMat: return "Excede Núm. Insc. por Materia";
+                case TipoError.RegistroRepetido: return "Registro Repetido, ";
+                case TipoError.FormatoCalificacion: return "Error Formato Calificación, ";
+                case TipoError.EstatusMateria: return "Error Estatus Materia, ";
+                case TipoError.ExcedeMaxRegus_xMat: return "Excede Núm. Regs. por Materia, ";
+                case TipoError.ExcedeMaxRegus_xCarr: return "Excede Núm. Regs. en la Carrera";
+                case TipoError.ExcedeMaxOportunidades_xMat: return "Excede Núm. Insc. por Materia";
                 default: return "";
             }     
         }
@@ -343,7 +343,7 @@ namespace RevisaKardex
         /// <summary>
         /// Moves focus off the button, so it never keeps keyboard focus.
         /// </summary>
-        private void buttonCambiatTodas_Enter(object sender, EventArgs e)
+        private void buttonCambiarTodas_Enter(object sender, EventArgs e)
         {
             labelTitulo.Focus();
         }
@@ -373,7 +373,7 @@ namespace RevisaKardex
                         dataGridViewErrores.Rows[e.RowIndex].Cells[4].Value = dataGridViewErrores.Rows[e.RowIndex].Cells[5].Value.ToString();
                         dataGridViewErrores.Rows[e.RowIndex].Cells[10].Value = "0";
                         MODIFICACIONES_PENDIENTES--;
-                        if (MODIFICACIONES_PENDIENTES == 0) buttonCambiatTodas.Visible = false;
+                        if (MODIFICACIONES_PENDIENTES == 0) buttonCambiarTodas.Visible = false;
                         NECESARIO_ACTUALIZAR = true;
                     }
                 }
@@ -406,7 +406,7 @@ namespace RevisaKardex
             return true;
         }
 
-        private void buttonCambiatTodas_Click(object sender, EventArgs e)
+        private void buttonCambiarTodas_Click(object sender, EventArgs e)
         {
             // Rows whose update fails keep flag "1" and stay pending, so clicking again retries
             // only those rows.
@@ -427,7 +427,7 @@ namespace RevisaKardex
                         dataGridViewErrores.Rows[i].Cells[4].Value = dataGridViewErrores.Rows[i].Cells[5].Value.ToString();
                         dataGridViewErrores.Rows[i].Cells[10].Value = "0";
                         MODIFICACIONES_PENDIENTES--;
-                        if (MODIFICACIONES_PENDIENTES == 0) buttonCambiatTodas.Visible = false;
+                        if (MODIFICACIONES_PENDIENTES == 0) buttonCambiarTodas.Visible = false;
                     }
                 }
             }
@@ -442,7 +442,7 @@ namespace RevisaKardex
         private void FormRevisaKardex_FormClosing(object sender, FormClosingEventArgs e)
         {
             timerInicia.Stop();
-            timerAtuocerrado.Stop();
+            timerAutocerrado.Stop();
             CERRADO = true;
         }
     

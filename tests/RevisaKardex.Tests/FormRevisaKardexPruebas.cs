@@ -8,7 +8,7 @@ namespace RevisaKardex.Tests
     {
         public FormRevisaKardexPruebas(Servidor servidor) : base(servidor) { }
 
-        // ----------------------------------------------------------------- jobs
+        // ----------------------------------------------------- using the dialog
 
         [Fact]
         public void ListaLosErroresDelKardexDentroDelRangoDeCiclos()
@@ -63,7 +63,7 @@ namespace RevisaKardex.Tests
             Assert.False(celda.Enabled);
             Assert.Equal("2", Renglones(forma)[0][4]);
             Assert.True(forma.NECESARIO_ACTUALIZAR);
-            Assert.True(Control<Button>(forma, "buttonCambiatTodas").Visible);
+            Assert.True(Control<Button>(forma, "buttonCambiarTodas").Visible);
         }
 
         [Fact]
@@ -74,7 +74,7 @@ namespace RevisaKardex.Tests
             int id1 = K("A001", "M01", "2015-2016", "S2", 1, 0, "1");
             int id2 = K("A001", "M02", "2015-2016", "S1", 1, 0, "3");
             FormRevisaKardex forma = AbreKardex("A001");
-            Button boton = Control<Button>(forma, "buttonCambiatTodas");
+            Button boton = Control<Button>(forma, "buttonCambiarTodas");
             Assert.True(boton.Visible);
 
             boton.PerformClick();
@@ -86,7 +86,7 @@ namespace RevisaKardex.Tests
             Assert.True(forma.NECESARIO_ACTUALIZAR);
         }
 
-        // ----------------------------------------------------------------- rules
+        // ------------------------------------------------------- checking rules
 
         [Fact]
         public void ReglasDeCalificacionYEstatus()
@@ -185,7 +185,7 @@ namespace RevisaKardex.Tests
                 new[] { renglones[1][2], renglones[1][6], renglones[1][7] });
             // The first kardex row's wrong number and the repeated one count as one pending row.
             ClicCorregir(forma, 0);
-            Assert.False(Control<Button>(forma, "buttonCambiatTodas").Visible);
+            Assert.False(Control<Button>(forma, "buttonCambiarTodas").Visible);
         }
 
         [Fact]
@@ -229,7 +229,7 @@ namespace RevisaKardex.Tests
             int id1 = K("A001", "M01", "2015-2016", "S1", 1, 0, "2");
             int id2 = K("A001", "M02", "2015-2016", "S1", 1, 0, "2");
             FormRevisaKardex forma = AbreKardex("A001");
-            Button boton = Control<Button>(forma, "buttonCambiatTodas");
+            Button boton = Control<Button>(forma, "buttonCambiarTodas");
             Ejecuta("CREATE TRIGGER bloquea BEFORE UPDATE ON Kardex WHEN NEW.clave_materia = 'M02' BEGIN SELECT RAISE(ABORT, 'bloqueado'); END");
 
             boton.PerformClick();
