@@ -57,9 +57,9 @@ namespace RevisaKardex
             // The ORDER BY maps grade keys L, E, M and D to 1 to 4, so programmes are listed by
             // level rather than alphabetically.
             string txt_consulta = " SELECT     TOP (100) PERCENT clave_carrera, RTRIM(LTRIM(nombrecorto)) + ' - ' AS nombrecorto, RTRIM(LTRIM(nombre))AS nombre, clave_grado "
-                                 + " FROM       dbo.Carreras  "
-                                 + " WHERE      (clave_carrera <> '888' AND clave_carrera <> '900' AND clave_carrera <> '999') "
-                                 + " ORDER BY   REPLACE(REPLACE(REPLACE(REPLACE(clave_grado, 'L', '1'), 'E', '2'), 'M', '3'), 'D', '4'), RTRIM(LTRIM(nombrecorto)) + ' - ' ";
+                                + " FROM       dbo.Carreras  "
+                                + " WHERE      (clave_carrera <> '888' AND clave_carrera <> '900' AND clave_carrera <> '999') "
+                                + " ORDER BY   REPLACE(REPLACE(REPLACE(REPLACE(clave_grado, 'L', '1'), 'E', '2'), 'M', '3'), 'D', '4'), RTRIM(LTRIM(nombrecorto)) + ' - ' ";
 
             consultaDatos(ref CARRERAS, txt_consulta);
 
@@ -279,8 +279,8 @@ namespace RevisaKardex
             // The UPDATE matches on key columns, not on Kardex.id. Every row sharing the subject,
             // cycle, period and exam type (and month, for other types) gets the same number.
             string txt_consulta = " UPDATE Kardex "
-                                 + " SET numero_oportunidad = @num_oportunidad"
-                                 + " WHERE clave_unica = @clave_unica AND clave_materia = @clave_materia AND clave_ciclo_escolar = @clave_ciclo_escolar AND periodo = @periodo AND clave_tipo_examen = @clave_tipo_examen" + agregado + "; ";
+                                + " SET numero_oportunidad = @num_oportunidad"
+                                + " WHERE clave_unica = @clave_unica AND clave_materia = @clave_materia AND clave_ciclo_escolar = @clave_ciclo_escolar AND periodo = @periodo AND clave_tipo_examen = @clave_tipo_examen" + agregado + "; ";
 
             try
             {
